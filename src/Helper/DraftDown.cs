@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using LitJson;
 using Newtonsoft.Json.Linq;
 using jianyingHelper.Helper;
-using Ookii.Dialogs;
 
 namespace jianyingHelper.Helper
 {

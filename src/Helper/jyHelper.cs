@@ -10,9 +10,7 @@ using ETongJin.Common;
 using LitJson;
 using System.Configuration;
 using jianyingHelper.App_Class;
-using ETongJin.Common.office;
 using System.Diagnostics;
-using ETongJin.Common.extend;
 
 namespace jianyingHelper.Helper
 {
@@ -20,7 +18,7 @@ namespace jianyingHelper.Helper
     {
         public static string strUpdateXmlPath = Application.StartupPath + "\\c\\config\\config.xml";
         private static WebClient downWebClient = new WebClient();
-        public static string hosturl = "https://update-server.example";
+        public static string hosturl = GetWebConfig("hosturl") ?? "https://update-server.example";
 
         /// <summary>
         /// 读取单配置文件
@@ -146,7 +144,8 @@ namespace jianyingHelper.Helper
         //打开文件所在的目录
         public static void OpenFolder(string folderPath)
         {
-            Process.Start("explorer.exe", folderPath);
+            //Mono 按 shell 规则解析参数，反斜杠须放在单引号里才能原样传给 explorer.exe
+            Process.Start("explorer.exe", Type.GetType("Mono.Runtime") != null ? "'" + folderPath.Replace("'", "'\\''") + "'" : folderPath);
         }
 
 
