@@ -1,5 +1,5 @@
 // Stand-in for the CSkin skin library (CCWin), which no registry serves: plain WinForms controls with
-// only the members that JianyingHelper's forms set or read. Skin images are kept but not drawn.
+// only the members that JianyingHelper's forms set or read. Skin images and watermark text are kept but not drawn.
 using System.Drawing;
 using System.Windows.Forms;
 using CCWin.SkinClass;
@@ -45,30 +45,11 @@ namespace CCWin.SkinControl
         public Image SelectedNormlBack { get; set; }
     }
 
-    // 带水印文字的输入框：内容为空且未获得焦点时显示 WaterText
+    // The inner text box of SkinTextBox.
     public class WaterTextBox : TextBox
     {
-        private string waterText = "";
-
-        public Color WaterColor { get; set; } = Color.Gray;
-
-        public string WaterText
-        {
-            get { return waterText; }
-            set { waterText = value ?? ""; Invalidate(); }
-        }
-
-        protected override void WndProc(ref Message m)
-        {
-            base.WndProc(ref m);
-            if (m.Msg == 0x000F && Text.Length == 0 && !Focused && waterText.Length > 0)
-            {
-                using (Graphics g = CreateGraphics())
-                {
-                    TextRenderer.DrawText(g, waterText, Font, ClientRectangle, WaterColor, TextFormatFlags.Left | TextFormatFlags.Top);
-                }
-            }
-        }
+        public Color WaterColor { get; set; }
+        public string WaterText { get; set; }
     }
 
     public class SkinTextBox : Panel
