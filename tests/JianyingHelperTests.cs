@@ -32,6 +32,7 @@ namespace jianyingHelper.Tests
             jyHelper.hosturl = Host;
             // 测试宿主的启动目录不是程序目录：版本号读自随程序输出的 c/config/config.xml
             jyHelper.strUpdateXmlPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "c", "config", "config.xml");
+            Write("notice.json", "{\"message\": \"今日公告\", \"url\": \"" + Host + "/notice.html\"}");
         }
 
         public void Write(string name, string text)
@@ -54,7 +55,6 @@ namespace jianyingHelper.Tests
         public JianyingHelperTests(ServerFixture server)
         {
             this.server = server;
-            server.Write("notice.json", "{\"message\": \"今日公告\", \"url\": \"" + server.Host + "/notice.html\"}");
         }
 
         [Fact]
