@@ -67,6 +67,11 @@ namespace jianyingHelper.Tests
 
             server.Write("releases.json", "{\"win\": {\"version\": 1, \"url\": \"" + server.Host + "/v1.zip\"}}");
             Assert.False(jyHelper.IsUpdateApp(ref url));
+
+            server.Write("releases.json", "{\"win\": [2]}");
+            Assert.False(jyHelper.IsUpdateApp(ref url));
+            server.Write("noapp.xml", "<configuration/>");
+            Assert.Equal("", jyHelper.GetConfigValue(Path.Combine(server.DataFolder, "noapp.xml"), "version"));
         }
 
         [Fact]
@@ -78,6 +83,17 @@ namespace jianyingHelper.Tests
             using (Index index = new Index())
             {
                 Assert.Equal("今日公告", index.Controls["lab_web"].Text);
+            }
+
+            jyHelper.hosturl = "http://127.0.0.1:1";
+            try
+            {
+                Assert.False(jyHelper.IsUpdateApp(ref url));
+                Assert.False(jyHelper.GetWebWords(ref message, ref url));
+            }
+            finally
+            {
+                jyHelper.hosturl = server.Host;
             }
         }
 

@@ -34,9 +34,9 @@ namespace jianyingHelper.Helper
             try
             {
                 xmlDoc.Load(path);
-                elem = (XmlElement)xmlDoc.SelectSingleNode("//appSettings").SelectSingleNode("//add[@key=\"" + appKey + "\"]");
+                elem = (XmlElement)xmlDoc.SelectSingleNode("//appSettings")?.SelectSingleNode("//add[@key=\"" + appKey + "\"]");
             }
-            catch (XmlException ex)
+            catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
             }
@@ -63,7 +63,7 @@ namespace jianyingHelper.Helper
                     node.Attributes["value"].Value = content;
                 xmlDoc.Save(path);
             }
-            catch (XmlException ex)
+            catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
                 return false;
@@ -189,7 +189,14 @@ namespace jianyingHelper.Helper
             int.TryParse(jyHelper.GetConfigValue(jyHelper.strUpdateXmlPath, "version"), out oldver);
             //判断应用是否可更新
             string updatereg = LitJson.JsonMapper.ToJson(new Kv<string, int>("win", oldver));
-            JObject updateinfo = (JObject)JsonConvert.DeserializeObject(jyHelper.HtppRequestPost(jyHelper.hosturl + "/check_version", updatereg));
+            JObject updateinfo = null;
+            try
+            {
+                updateinfo = JsonConvert.DeserializeObject(jyHelper.HtppRequestPost(jyHelper.hosturl + "/check_version", updatereg)) as JObject;
+            }
+            catch (WebException)
+            {
+            }
             if (updateinfo != null)
             {
                 int newver = 0;
@@ -211,7 +218,14 @@ namespace jianyingHelper.Helper
         /// <returns></returns>
         public static bool GetWebWords(ref string message,ref string url)
         {
-            JObject notice1 = (JObject)JsonConvert.DeserializeObject(new Thief().Post(jyHelper.hosturl + "/notice", ""));
+            JObject notice1 = null;
+            try
+            {
+                notice1 = JsonConvert.DeserializeObject(new Thief().Post(jyHelper.hosturl + "/notice", "")) as JObject;
+            }
+            catch (WebException)
+            {
+            }
             if (notice1 != null)
             {
                 message = jyHelper.GetJsonParS(notice1, "message");
