@@ -192,7 +192,7 @@ namespace jianyingHelper.Helper
             JObject updateinfo = null;
             try
             {
-                updateinfo = JsonConvert.DeserializeObject(jyHelper.HtppRequestPost(jyHelper.hosturl + "/check_version", updatereg)) as JObject;
+                updateinfo = JsonConvert.DeserializeObject(jyHelper.HttpRequestPost(jyHelper.hosturl + "/check_version", updatereg)) as JObject;
             }
             catch (WebException)
             {
@@ -218,18 +218,18 @@ namespace jianyingHelper.Helper
         /// <returns></returns>
         public static bool GetWebWords(ref string message,ref string url)
         {
-            JObject notice1 = null;
+            JObject notice = null;
             try
             {
-                notice1 = JsonConvert.DeserializeObject(new Thief().Post(jyHelper.hosturl + "/notice", "")) as JObject;
+                notice = JsonConvert.DeserializeObject(new Thief().Post(jyHelper.hosturl + "/notice", "")) as JObject;
             }
             catch (WebException)
             {
             }
-            if (notice1 != null)
+            if (notice != null)
             {
-                message = jyHelper.GetJsonParS(notice1, "message");
-                url = GetJsonParS(notice1, "url");
+                message = jyHelper.GetJsonParS(notice, "message");
+                url = GetJsonParS(notice, "url");
                 return true;
             }
             return false;
@@ -249,7 +249,7 @@ namespace jianyingHelper.Helper
         /// <param name="url"></param>
         /// <param name="postData"></param>
         /// <returns></returns>
-        public static string HtppRequestPost(string url, string postData)
+        public static string HttpRequestPost(string url, string postData)
         {
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
             req.Method = "POST";
@@ -270,7 +270,7 @@ namespace jianyingHelper.Helper
         /// </summary>
         /// <param name="url"></param>
         /// <returns></returns>
-        public static string HtppRequestGet(string url)
+        public static string HttpRequestGet(string url)
         {
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
             HttpWebResponse res = (HttpWebResponse)req.GetResponse();
