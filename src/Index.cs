@@ -73,9 +73,8 @@ namespace jianyingHelper
                     ListLogAdd("[" + DateTime.Now.ToString("HH:mm:ss") + $"] 请求解析剪映草稿:{drafturl}");
                     var htmlStr = new ETongJin.Common.Thief().Get(drafturl);
                     ListLogAdd("[" + DateTime.Now.ToString("HH:mm:ss") + $"] 草稿解析请求成功");
-                    var newGuid = Guid.NewGuid();
-                    var userGuildId = newGuid.ToString();
-                    draftAddress = draftAddress + @"\" + userGuildId + @"\";//加个新目录
+                    var draftGuid = Guid.NewGuid().ToString();
+                    draftAddress = draftAddress + @"\" + draftGuid + @"\";//加个新目录
                     var listPic = new List<DraftDownModel>();
                     var listAudio = new List<DraftDownModel>();
                     var listJson = new List<string>();
@@ -98,11 +97,11 @@ namespace jianyingHelper
                                 {
                                     for (int j = 0; j < jsonTokenPicArray.Count(); j++)
                                     {
-                                        var picArray = jsonTokenPicArray[j].ToString();
-                                        var picNameArray = jsonTokenPicNameArray[j].ToString();
-                                        if (!string.IsNullOrEmpty(picArray) && !string.IsNullOrEmpty(picNameArray))
+                                        var picUrl = jsonTokenPicArray[j].ToString();
+                                        var picName = jsonTokenPicNameArray[j].ToString();
+                                        if (!string.IsNullOrEmpty(picUrl) && !string.IsNullOrEmpty(picName))
                                         {
-                                            listPic.Add(new DraftDownModel(picNameArray, picArray, dir));
+                                            listPic.Add(new DraftDownModel(picName, picUrl, dir));
                                         }
                                     }
                                 }
@@ -114,11 +113,11 @@ namespace jianyingHelper
                                 {
                                     for (int j = 0; j < jsonTokenAudioArray.Count(); j++)
                                     {
-                                        var AudioArray = jsonTokenAudioArray[j].ToString();
-                                        var AudioNameArray = jsonTokenAudioNameArray[j].ToString();
-                                        if (!string.IsNullOrEmpty(AudioArray) && !string.IsNullOrEmpty(AudioNameArray))
+                                        var audioUrl = jsonTokenAudioArray[j].ToString();
+                                        var audioName = jsonTokenAudioNameArray[j].ToString();
+                                        if (!string.IsNullOrEmpty(audioUrl) && !string.IsNullOrEmpty(audioName))
                                         {
-                                            listAudio.Add(new DraftDownModel(AudioNameArray, AudioArray, dir));
+                                            listAudio.Add(new DraftDownModel(audioName, audioUrl, dir));
                                         }
                                     }
                                 }
@@ -300,7 +299,7 @@ namespace jianyingHelper
             {
                 for (int i = 0; i < listJson.Count(); i++)
                 {
-                    string url = listJson[i].ToString();
+                    string url = listJson[i];
                     string fileName = jyHelper.GetFileNameFromUrl(url);
                     ListLogAdd($"[" + DateTime.Now.ToString("HH:mm:ss") + $"] 开始下载草稿文件{i + 1}/{listJson.Count()}");
                     if (!IsInsideFolder(draftAddress, fileName))
