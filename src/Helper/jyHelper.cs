@@ -161,7 +161,6 @@ namespace jianyingHelper.Helper
                 {
                     if (response.StatusCode == HttpStatusCode.Found
                         || response.StatusCode == HttpStatusCode.MovedPermanently
-                        || response.StatusCode == HttpStatusCode.MovedPermanently
                         || response.StatusCode == HttpStatusCode.SeeOther
                         || response.StatusCode == HttpStatusCode.TemporaryRedirect)
                     {
